@@ -18,6 +18,34 @@ namespace DllUpdate
 {
 	public partial class frmRAUpdateManager : System.Windows.Forms.Form
 	{
+		private string SystemID = "";
+		private string sApplicationName = "RA Update Manager";
+		private string SystemXMLFileName = "";
+		private DataSet dsCodeUpdate = new DataSet();
+		private DataSet dsCopy = new DataSet();
+		private DataSet dsASEM = new DataSet();
+		private CodeUpdateLib cLib = new CodeUpdateLib();
+		private string downCodeDir = "";
+		private string sysBased = ConfigurationSettings.AppSettings["SystemBased"];
+		private bool bForceUpdate = false;
+		private string errMsg = "";
+
+		public frmRAUpdateManager(string systemID)
+		{
+			InitializeComponent();
+			SystemID = systemID;
+			txtFolder.Text = ConfigurationSettings.AppSettings["DownloadFolder"];
+		}
+
+		/// <summary>
+		/// The system to update is the first argument, else the SystemID setting.
+		/// </summary>
+		[STAThread]
+		static void Main(string[] args)
+		{
+			Application.Run(new frmRAUpdateManager(args.Length > 0 ? args[0] : ConfigurationSettings.AppSettings["SystemID"]));
+		}
+
 		/// <summary>
 		/// Lists the program's own dll and exe files with their file version and creation time,
 		/// then binds them as a local SYSTEMUPDATE grid.
@@ -32,6 +60,9 @@ namespace DllUpdate
 			dt.Columns.Add("dllname",typeof(string));
 			dt.Columns.Add("dllversion",typeof(string));
 			dt.Columns.Add("dlldate",typeof(DateTime));
+			// BindGridData reads the version parts of a SYSTEMUPDATE row; a local file has none.
+			foreach(string part in new string[] {"major","minor","build","revision","smajor","sminor","sbuild","srevision"})
+				dt.Columns.Add(part,typeof(string));
 
 			// The folder named by the SystemID setting is created if missing. The existence check
 			// below uses the SystemID field, which can differ.
@@ -607,6 +638,119 @@ namespace DllUpdate
 		{
 			ugGrid.DataSource = dt;
 			ugGrid.DataBind();
+		}
+
+		private string SelectOption()
+		{
+			if (rdoCodeUpdate.Checked)
+				return "CODEUPDATE";
+			if (rdoSystemUpdate.Checked)
+				return "SYSTEMUPDATE";
+			return "VIEWVERSION";
+		}
+
+		private string GetSysPath()
+		{
+			return AppDomain.CurrentDomain.BaseDirectory + SystemID + "\\";
+		}
+
+		/// <summary>
+		/// Fills list with the name and the last write time of each xml file in the folder, in pairs.
+		/// </summary>
+		private void CheckFileInFolder(string foldername,ref ArrayList list)
+		{
+			foreach(FileInfo file in new DirectoryInfo(foldername).GetFiles("*.xml"))
+			{
+				list.Add(file.Name);
+				list.Add(file.LastWriteTime);
+			}
+		}
+
+		/// <summary>
+		/// Shows the tables whose last_update this run changed.
+		/// </summary>
+		private void CreateDtUpdate()
+		{
+			DataTable dtUpdate = dsCodeUpdate.Tables["CODEUPDATE"].Clone();
+			foreach(DataRow dr in dsCodeUpdate.Tables["CODEUPDATE"].Rows)
+			{
+				if (dr.RowState == DataRowState.Modified && !dr["last_update"].Equals(dr["last_update",DataRowVersion.Original]))
+					dtUpdate.ImportRow(dr);
+			}
+			BindGridData(dtUpdate);
+		}
+
+		private void UpdateSystemXmlFile(DataTable dt)
+		{
+			dt.WriteXml(SystemXMLFileName,XmlWriteMode.WriteSchema);
+		}
+
+		private void EnableControlDownload(bool bEnable)
+		{
+			tpOption.Enabled = bEnable;
+		}
+
+		private void SetFinishPage()
+		{
+			tabWizard.SelectedTab = tabWizard.Tabs[2];
+			btnNext.Visible = false;
+			btnCancel.Text = "Finish";
+		}
+
+		private void btnNext_Click(object sender, System.EventArgs e)
+		{
+			switch(btnNext.Text)
+			{
+				case "Download" :
+					DownloadCode();
+					break;
+				case "Update Now" :
+					UpdateFromLocalXML();
+					OnCallBackUpdate(null);
+					break;
+				default :
+					bForceUpdate = chkForceUpdate.Checked;
+					downCodeDir = txtFolder.Text.EndsWith("\\") ? txtFolder.Text : txtFolder.Text + "\\";
+					tabWizard.SelectedTab = tabWizard.Tabs[1];
+					switch(SelectOption())
+					{
+						case "CODEUPDATE" :
+							Directory.CreateDirectory(downCodeDir);
+							LoadGridLocal(downCodeDir);
+							btnNext.Text = "Update Now";
+							break;
+						case "SYSTEMUPDATE" :
+							LoadGridDllTemp();
+							btnNext.Enabled = false;
+							break;
+						default :
+							BindGridData(new DataTable(),"VIEWVERSION",false);
+							btnNext.Enabled = false;
+							break;
+					}
+					break;
+			}
+		}
+
+		private void btnCancel_Click(object sender, System.EventArgs e)
+		{
+			this.Close();
+		}
+
+		private void chkAll_CheckedChanged(object sender, System.EventArgs e)
+		{
+			foreach(UltraGridRow row in ugGrid.Rows)
+				row.Cells["chkbox"].Value = chkAll.Checked;
+		}
+
+		/// <summary>
+		/// Every grid gets the unbound tick column that the update steps read.
+		/// </summary>
+		private void ugGrid_InitializeLayout(object sender, InitializeLayoutEventArgs e)
+		{
+			UltraGridColumn col = e.Layout.Bands[0].Columns.Add("chkbox","Update");
+			col.DataType = typeof(bool);
+			col.DefaultCellValue = false;
 		}
 	}
 }
