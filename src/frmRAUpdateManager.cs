@@ -154,6 +154,26 @@ namespace DllUpdate
 			}
 			
 		}
+		/// <summary>
+		/// Gives each table of the system file the server's date of it, then lists the newer ones.
+		/// </summary>
+		private void LoadGridServer()
+		{
+			SystemXMLFileName = SystemID+".XML";
+			dsCodeUpdate.ReadXml(SystemXMLFileName,XmlReadMode.Auto);
+			DataTable dt = dsCodeUpdate.Tables["CODEUPDATE"];
+			if (!dt.Columns.Contains("ServerLastUpdate"))
+				dt.Columns.Add("ServerLastUpdate",typeof(DateTime));
+			foreach(DataRow dr in dt.Rows)
+			{
+				foreach(DataRow drServer in dsCopy.Tables["CODEUPDATE"].Rows)
+				{
+					if (drServer["tablename"].ToString().Trim()==dr["tablename"].ToString().Trim())
+						dr["ServerLastUpdate"] = drServer["ServerLastUpdate"];
+				}
+			}
+			this.BindGridData(dt,"CODEUPDATE",true);
+		}
 		private void UpdateFromLocalXML()
 		{
 			Object obj = new Object();
@@ -351,6 +371,7 @@ namespace DllUpdate
 			foreach(DataRow dr in dt.Rows)
 			{
         chk = false;
+        iMajor = iMinor = iBuild = iRevision = iSMajor = iSMinor = iSBuild = iSRevision = 0;
 
         if (sModule.Equals("CODEUPDATE"))
         {
@@ -387,8 +408,6 @@ namespace DllUpdate
                             iMajor = Convert.ToInt32(sysmajor); iMinor = Convert.ToInt32(sysminor);
                             iBuild = Convert.ToInt32(sysbuild); iRevision = Convert.ToInt32(sysrevision);
 
-                            // An empty server part leaves the integer at the value it held before
-                            // this row.
                             if (dr["smajor"].ToString() != "")
                             {
                                 iSMajor = Convert.ToInt32(dr["smajor"].ToString());
@@ -716,11 +735,26 @@ namespace DllUpdate
 					{
 						case "CODEUPDATE" :
 							Directory.CreateDirectory(downCodeDir);
-							LoadGridLocal(downCodeDir);
-							btnNext.Text = "Update Now";
+							if (rdoLocal.Checked)
+							{
+								LoadGridLocal(downCodeDir);
+								btnNext.Text = "Update Now";
+							}
+							else
+							{
+								dsCopy = new UpdateService().GetUpdate(SystemID);
+								LoadGridServer();
+								btnNext.Text = "Download";
+							}
 							break;
 						case "SYSTEMUPDATE" :
-							LoadGridDllTemp();
+							if (rdoLocal.Checked)
+								LoadGridDllTemp();
+							else
+							{
+								dsCopy = new UpdateService().GetUpdate(SystemID);
+								BindGridData(dsCopy.Tables["SYSTEMUPDATE"],"SYSTEMUPDATE",true);
+							}
 							btnNext.Enabled = false;
 							break;
 						default :
