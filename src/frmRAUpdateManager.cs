@@ -120,9 +120,8 @@ namespace DllUpdate
 			ArrayList list = new ArrayList();
 			CheckFileInFolder(foldername,ref list);
 			string temp ="";
-			SystemXMLFileName = SystemID+".XML";
-			// ReadXml merges into whatever dsCodeUpdate already holds, and the file name is
-			// relative, so it resolves against the current working directory rather than the
+			SystemXMLFileName = AppDomain.CurrentDomain.BaseDirectory + SystemID+".XML";
+			// ReadXml merges into whatever dsCodeUpdate already holds; the file is read from the
 			// program folder.
 			dsCodeUpdate.ReadXml(SystemXMLFileName,XmlReadMode.Auto);
 			if (dsCodeUpdate.Tables.Count>0)
@@ -159,7 +158,7 @@ namespace DllUpdate
 		/// </summary>
 		private void LoadGridServer()
 		{
-			SystemXMLFileName = SystemID+".XML";
+			SystemXMLFileName = AppDomain.CurrentDomain.BaseDirectory + SystemID+".XML";
 			dsCodeUpdate.ReadXml(SystemXMLFileName,XmlReadMode.Auto);
 			DataTable dt = dsCodeUpdate.Tables["CODEUPDATE"];
 			if (!dt.Columns.Contains("ServerLastUpdate"))
@@ -177,8 +176,9 @@ namespace DllUpdate
 		private void UpdateFromLocalXML()
 		{
 			Object obj = new Object();
-			UpdateFromLocalXML2();
 			lbWait.Visible=true;
+			lbWait.Refresh();
+			UpdateFromLocalXML2();
 		}
 			/// <summary>
 			/// The try block is empty. Only the finally part has an effect: it hides the wait label
@@ -379,8 +379,8 @@ namespace DllUpdate
             // last_update.
             if (dr[sDate].ToString().Equals("")) continue;
             // Example: FileDateTime 2 March against last_update 1 March lists the table. Equal
-            // dates do not.
-            if (Convert.ToDateTime(dr[sDate]) > Convert.ToDateTime(dr["last_update"]))
+            // dates do not; a table with no last_update is listed.
+            if (dr["last_update"].ToString().Equals("") || Convert.ToDateTime(dr[sDate]) > Convert.ToDateTime(dr["last_update"]))
             {
                 DataRow dr1 = dtG.NewRow();
                 dr1["systemid"] = dr["systemid"];
@@ -640,7 +640,7 @@ namespace DllUpdate
             {
                 dsASEM.Clear();
                 dsASEM.EnforceConstraints = false;
-                dsASEM.ReadXml(SystemID + ".xml", XmlReadMode.ReadSchema);
+                dsASEM.ReadXml(AppDomain.CurrentDomain.BaseDirectory + SystemID + ".xml", XmlReadMode.ReadSchema);
                 ugGrid.DataSource = dsASEM;
             }
             else

@@ -29,12 +29,15 @@ public class FormTests
 		return form;
 	}
 
-	/// <summary>A new work folder with the shipped system file in it.</summary>
+	/// <summary>The system file, named as the program names it, whatever the working folder.</summary>
+	internal static readonly string systemXml = AppDomain.CurrentDomain.BaseDirectory + "RAHR.XML";
+
+	/// <summary>A new work folder, the shipped system file put back in the program folder.</summary>
 	internal static string NewWork()
 	{
 		string work = Path.Combine(Path.GetTempPath(), "raum-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(work);
-		File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RAHR.XML"), Path.Combine(work, "RAHR.XML"));
+		File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "shipped", "RAHR.XML"), systemXml, true);
 		return work;
 	}
 
@@ -51,10 +54,10 @@ public class FormTests
 		return values;
 	}
 
-	internal static DataTable SystemFile(string work)
+	internal static DataTable SystemFile()
 	{
 		DataSet ds = new DataSet();
-		ds.ReadXml(Path.Combine(work, "RAHR.XML"));
+		ds.ReadXml(systemXml);
 		return ds.Tables["CODEUPDATE"];
 	}
 
@@ -97,7 +100,7 @@ public class FormTests
 		}
 		Assert.Equal(new[] { "SG Singapore" }, Db.Rows("tblcountry"));
 		Assert.Equal(new[] { "FIN Finance" }, Db.Rows("tbldept"));
-		foreach (DataRow dr in SystemFile(work).Rows)
+		foreach (DataRow dr in SystemFile().Rows)
 		{
 			if (!dr["tablename"].Equals("tblbank"))
 				Assert.Equal(File.GetLastWriteTime(Path.Combine(folder, dr["tablename"] + ".xml")), Convert.ToDateTime(dr["last_update"]));
@@ -115,9 +118,9 @@ public class FormTests
 		string work = NewWork();
 		string folder = Path.Combine(work, "codes");
 		Directory.CreateDirectory(folder);
-		DataTable system = SystemFile(work);
+		DataTable system = SystemFile();
 		system.Rows[0]["last_update"] = new DateTime(2021, 5, 5, 8, 30, 0);
-		system.WriteXml(Path.Combine(work, "RAHR.XML"), XmlWriteMode.WriteSchema);
+		system.WriteXml(systemXml, XmlWriteMode.WriteSchema);
 		Db.WriteTable(folder, "tblcountry", "SG", "Singapore");
 		File.SetLastWriteTime(Path.Combine(folder, "tblcountry.xml"), new DateTime(2021, 5, 5, 8, 30, 0));
 		Db.WriteTable(folder, "tblbank", "CIMB", "CIMB Bank");

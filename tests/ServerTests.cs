@@ -75,7 +75,7 @@ public class ServerTests
 			Assert.Equal(2, Get<TabControl>(form, "tabWizard").SelectedIndex);
 		}
 		Assert.Equal(new[] { "ID Indonesia tblcountry" }, Db.Rows("tblcountry"));
-		Assert.Equal(new DateTime(2026, 6, 1), Convert.ToDateTime(SystemFile(work).Select("tablename='tblcountry'")[0]["last_update"]));
+		Assert.Equal(new DateTime(2026, 6, 1), Convert.ToDateTime(SystemFile().Select("tablename='tblcountry'")[0]["last_update"]));
 	}
 
 	[Fact]
