@@ -69,18 +69,17 @@ namespace DllUpdate
 			if (!Directory.Exists(AppDomain.CurrentDomain.BaseDirectory + ConfigurationSettings.AppSettings["SystemID"]))
 				Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + ConfigurationSettings.AppSettings["SystemID"]);
 
-			DirectoryInfo di = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory + ConfigurationSettings.AppSettings["SystemID"] +"\\");
-			DirectoryInfo di2 = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory + SystemID + "\\");
-			if (!di2.Exists)
+			DirectoryInfo di = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory + SystemID + "\\");
+			if (!di.Exists)
 			{
 				MessageBox.Show("Sorry.The File For This System Do Not Exist.",sApplicationName,MessageBoxButtons.OK,MessageBoxIcon.Error);
 				return;
 			}
 			//Get DLL file from local
 		
-			FileInfo[] dll = di2.GetFiles("*.dll");
+			FileInfo[] dll = di.GetFiles("*.dll");
 			//Get execute file from local
-			FileInfo[]	exe = di2.GetFiles("*.exe");
+			FileInfo[]	exe = di.GetFiles("*.exe");
 
 			foreach(FileInfo file in dll)
 			{
@@ -175,7 +174,6 @@ namespace DllUpdate
 		}
 		private void UpdateFromLocalXML()
 		{
-			Object obj = new Object();
 			lbWait.Visible=true;
 			lbWait.Refresh();
 			UpdateFromLocalXML2();
